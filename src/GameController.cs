@@ -1,9 +1,6 @@
-using DG.Tweening;
-using EventSystemExt;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;

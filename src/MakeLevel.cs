@@ -175,8 +175,8 @@ public class MakeLevel : MonoBehaviour
 
 	private void Start()
 	{
-		currentLevel = (highLevel = PlayerPrefs.GetInt("Level"));
-		currentLevelChallenger = (highLevelChallenger = PlayerPrefs.GetInt("LevelChallenger"));
+		currentLevel = (highLevel = PlayerPrefs.GetInt("Level", 1));
+		currentLevelChallenger = (highLevelChallenger = PlayerPrefs.GetInt("LevelChallenger", 1));
 		current_numTipsAgain = PlayerPrefs.GetInt("numTipsAgain");
 		current_numTipsMix = PlayerPrefs.GetInt("numTipsMix");
 		current_numTipsSlide = PlayerPrefs.GetInt("numTipsSlide");

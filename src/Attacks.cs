@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+// One hand-made challenge board.
+[Serializable]
+public class Attacks
+{
+    public GameObject Level;
+}
