@@ -391,11 +391,11 @@ public class GameController : MonoBehaviour
         {
             GameSetting.instance.AutoClickNextLevel(10f);
             yield return new WaitWhile(() => MakeLevel.instance.ObjReward.activeInHierarchy);
-            if (MakeLevel.instance.currentLevel == 21)
+            if (GameSetting.instance.isClickTaptoPlay && MakeLevel.instance.currentLevel == 21)
             {
                 yield return new WaitWhile(() => MakeLevel.instance.ObjUnlock.activeInHierarchy);
-                // At level 21 without tap-to-play, the coroutine stops here, skipping the ad, the
-                // rating prompt and the next level.
+                // After the play-mode win that unlocks the challenge, the coroutine stops here when the
+                // popup's Challenge button left play mode, skipping the ad, the rating prompt and the next level.
                 if (!GameSetting.instance.isClickTaptoPlay) yield break;
             }
         }

@@ -30,3 +30,31 @@ public abstract class Play
         return Host.Show().Split('\n').First(l => l.StartsWith("clickable:")).Split(' ').Skip(1).ToArray();
     }
 }
+
+public abstract class Board : Play
+{
+    // The board's cells as MakeLevel built them (row × 8 + column).
+    protected static List<GameObject> Cells()
+    {
+        return (List<GameObject>)typeof(MakeLevel).GetField("ObjsDot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MakeLevel.instance);
+    }
+
+    protected static void ClickCells(params int[] cells)
+    {
+        foreach (int cell in cells)
+            Do("click " + Cells()[cell].name);
+    }
+
+    // The cells of each live line: "Red: 0 1 2" ...
+    protected static string Lines()
+    {
+        var cells = Cells();
+        return string.Join("\n", GameControllerOnBoard().AllColor.Where(l => l.name.EndsWith(" ") && l.isActiveAndEnabled)
+            .Select(l => l.name.Trim() + ": " + string.Join(" ", l.DotComplete.Select(d => cells.IndexOf(d)))));
+    }
+
+    protected static GameController GameControllerOnBoard()
+    {
+        return MakeLevel.instance.Map.GetComponentInChildren<GameController>();
+    }
+}
