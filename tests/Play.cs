@@ -24,6 +24,17 @@ public abstract class Play
         return string.Concat(commands.Select(Host.Command));
     }
 
+    // What the game printed (logs, opened addresses) while the commands ran.
+    protected static string Printed(params string[] commands)
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { Do(commands); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
     // The line in "clickable: ..." of show.
     protected static string[] Clickable()
     {
@@ -37,6 +48,17 @@ public abstract class Board : Play
     protected static List<GameObject> Cells()
     {
         return (List<GameObject>)typeof(MakeLevel).GetField("ObjsDot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MakeLevel.instance);
+    }
+
+    static readonly LitJson.JsonData Levels = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "BitMap.json")));
+
+    // Clicks the cells of the level's hint in order, as the shown hint lines would lead a player.
+    protected static void Win(int level)
+    {
+        foreach (string segment in Levels["Level " + level][0]["Hint"].ToString().Replace(" ", "").Split('-'))
+            for (int i = 1; i < segment.Length; i += 2)
+                ClickCells(int.Parse(segment.Substring(i, 2)));
+        Do("wait 0.1");
     }
 
     protected static void ClickCells(params int[] cells)
