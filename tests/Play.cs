@@ -67,6 +67,16 @@ public abstract class Board : Play
             Do("click " + Cells()[cell].name);
     }
 
+    // Plays a board of the given rows (8 cells each, the rest empty) as level 1.
+    protected static void PlayBoard(params string[] rows)
+    {
+        string map = string.Join(" ", rows.Concat(Enumerable.Repeat("00000000", 7 - rows.Length)));
+        Start();
+        Scene.Set(LoadJsonData.instance, "TextData", LitJson.JsonMapper.ToObject("{\"Level 1\": [{\"id\": \"1\", \"Type\": \"thang\", \"Map\": \"" + map
+            + "\", \"Hint\": \"R00\", \"Scale\": \"1\", \"Padding\": \"(000,000)\"}]}"));
+        Do("click TapToPlay", "wait 1");
+    }
+
     // The cells of each live line: "Red: 0 1 2" ...
     protected static string Lines()
     {
