@@ -9,6 +9,7 @@ public class JobTests : Board
     {
         Start(("music", 1));
         Assert.Equal(new[] { "TapToPlay", "Setting" }, Clickable());
+        Assert.Equal("cannot click Challenge\n", Do("click Challenge"));
         Assert.False(MusicAndSoundsController.instance.AudioSourceMusic.mute);
         Assert.True(MusicAndSoundsController.instance.AudioSourceSounds.mute);
         Do("click Setting");
