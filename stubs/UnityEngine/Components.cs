@@ -38,7 +38,6 @@ namespace UnityEngine
         [SerializeField] Vector3[] m_Positions = new Vector3[0];
         public int positionCount { get => m_Positions.Length; set => Array.Resize(ref m_Positions, value); }
         public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
-        public Vector3 GetPosition(int index) => m_Positions[index];
     }
 
     public class Collider : Component { public bool enabled = true; }
