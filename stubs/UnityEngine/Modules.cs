@@ -33,8 +33,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => runtime.Add(call);
-        public void RemoveListener(UnityAction call) => runtime.Remove(call);
-        public void RemoveAllListeners() => runtime.Clear();
         public void AddPersistentListener(UnityAction call) => persistent.AddRange(call.GetInvocationList());
         public void Invoke() { foreach (var d in Calls()) ((UnityAction)d)(); }
     }
@@ -42,9 +40,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => runtime.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => runtime.Remove(call);
-        public void RemoveAllListeners() => runtime.Clear();
-        public void AddPersistentListener(UnityAction<T0> call) => persistent.AddRange(call.GetInvocationList());
         public void Invoke(T0 arg0) { foreach (var d in Calls()) ((UnityAction<T0>)d)(arg0); }
     }
 }
