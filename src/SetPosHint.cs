@@ -14,7 +14,9 @@ public class SetPosHint : MonoBehaviour
 
     public void SetColor(Color32 color)
     {
-        GetComponent<LineRenderer>().startColor = GetComponent<LineRenderer>().endColor = color;
+        // Set before the hint is first shown, so its Awake may not have run yet.
+        LineRenderer line = GetComponent<LineRenderer>();
+        line.startColor = line.endColor = color;
     }
 
     void Update()
