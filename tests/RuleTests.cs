@@ -1,5 +1,3 @@
-using System.Linq;
-using LitJson;
 using UnityEngine;
 using Xunit;
 
