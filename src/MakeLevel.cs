@@ -146,7 +146,7 @@ public class MakeLevel : MonoBehaviour
 	[SerializeField]
 	private List<SlideDot> ScriptsSlideDot;
 
-	private int totalMapPlay = 465;
+	private int totalMapPlay = 30;
 
 	private bool isCheo;
 

@@ -166,8 +166,10 @@ public class JobTests : Board
     [Fact]
     public void PastTheLastLevelComesComingSoonAndResetGoesBackToOne()
     {
-        Start(("Level", 466));
+        Start(("Level", 30));
         Do("click TapToPlay", "wait 1");
+        Win(30);
+        Do("wait 3", "click NextLevel", "wait 1");
         Assert.Contains("Coming soon", Host.Show());
         Do("click Reset", "wait 1.5");
         Assert.Contains("LEVEL 1", Host.Show());
