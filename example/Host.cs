@@ -97,6 +97,8 @@ public static class Host
                 text.AppendLine(line.name.Trim() + ": " + string.Join(" ", line.DotComplete.Select(d => d.name)));
             text.AppendLine("DotCount: " + board.DotCount);
         }
+        foreach (SetPosHint hint in objects.SelectMany(o => o.GetComponents<SetPosHint>()).Where(h => h.gameObject.activeInHierarchy))
+            text.AppendLine(hint.name + ": " + string.Join(" ", hint.PosHint.Select(p => p.name)));
         return text.ToString();
     }
 }

@@ -760,6 +760,7 @@ public class MakeLevel : MonoBehaviour
 		flag_makeLevel = true;
 		if (Map != null)
 		{
+			ResetInformationMakeMapJson();
 			StartCoroutine(DelayDestroy(Map, level));
 		}
 		else

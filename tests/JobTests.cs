@@ -180,19 +180,21 @@ public class JobTests : Board
     public void KeysMoveBetweenLevelsAndZoom()
     {
         Start(("Level", 3));
-        Do("click TapToPlay", "wait 1", "key D", "wait 1");
+        Do("click TapToPlay", "wait 1", "key D", "wait 3");
         Assert.Contains("LEVEL 4", Host.Show());
         Assert.Equal(4, PlayerPrefs.GetInt("Level"));
-        Do("key A", "wait 1");
+        Do("key A", "wait 3");
         Assert.Contains("LEVEL 3", Host.Show());
         Do("key Y");
         Assert.Equal(5.1f, Camera.main.orthographicSize, 3);
         Do("key U", "key Q");
         Assert.Equal(5f, Camera.main.orthographicSize, 3);
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
-        Do("key H", "wait 1");
+        Do("key H", "wait 3");
         Assert.True(GameControllerOnBoard().Hint[0].activeSelf);
-        Do("key B", "wait 1.2");
+        Assert.All(GameControllerOnBoard().Hint[0].GetComponent<SetPosHint>().PosHint,
+            cell => Assert.Contains(cell.GetComponent<UnityEngine.UI.Button>(), GameControllerOnBoard().btnList));
+        Do("key B", "wait 3");
         Assert.Contains("TapToPlay", Clickable());
     }
 
