@@ -70,6 +70,7 @@ public class GameSetting : MonoBehaviour {
 	[SerializeField] private GameObject BGphiasau;
 
 	Coroutine coroNextLevel;
+	bool isAddBannerListener;
 
 	void Awake() {
 		
@@ -133,12 +134,13 @@ public class GameSetting : MonoBehaviour {
     }
     public void _click_Banner()
     {
-        Controller.instance.bannerReady.AddListener(() =>
+        if (!isAddBannerListener) Controller.instance.bannerReady.AddListener(() =>
         {
             Texture2D myTexture = Controller.instance.GetBanner();
             Sprite sprite = Sprite.Create(myTexture, new Rect(new Vector2(0, 0), new Vector2(myTexture.width, myTexture.height)), new Vector2(0.5f, 0.5f));
             sprBanner.sprite2D = sprite;
         });
+        isAddBannerListener = true;
         Debug.Log("Click Banner");
         string url = Controller.instance.GetStoreURL();
         Application.OpenURL(url);
@@ -157,7 +159,7 @@ public class GameSetting : MonoBehaviour {
         {
             Debug.Log("No Video");
             ObjVideo.SetActive(false);
-            ButtonIcon.SetActive(true);
+            if (Controller.instance.isActive && sprIcon.sprite != null && !UIGamePlay.activeInHierarchy) ButtonIcon.SetActive(true);
             BGphiasau.SetActive(false);
             video.Stop();
             MusicAndSoundsController.instance.AudioSourceMusic.volume = 1f;

@@ -438,6 +438,7 @@ public class MakeLevel : MonoBehaviour
 					ObjsHint[m].transform.SetParent(ObjsHint[l].transform);
 					ObjsHint[m].SetActive(true);
 					ObjsHint.Remove(ObjsHint[m]);
+					m--;
 				}
 			}
 		}
