@@ -44,10 +44,8 @@ public class UIInGameController : MonoBehaviour {
 	public void UnlockChallenge() {
 		
 		if(BoxChallenge.enabled==false && MakeLevel.instance.highLevel>20 || PlayerPrefs.GetInt("resetChallenge")==1 || PlayerPrefs.GetInt("resetPlay")==1){
-			UILabel a = Challenge1;
-			Color b = Color.white;
-			Challenge2.color = b;
-			a.color = b;
+			Challenge2.color = Color.white;
+			Challenge1.color = Color.white;
 			BoxChallenge.enabled = true;
 			TipsUnlockChallenge.SetActive(false);
 
