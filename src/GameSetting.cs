@@ -521,19 +521,19 @@ public class GameSetting : MonoBehaviour {
 
 	 public static void ReplaceJsonValue()
 	{
-		string begin="C:/Users/Admin/Desktop/PolyConnection/Assets/Resources/Challenge1.txt";
-		string abc ;
+		string path="C:/Users/Admin/Desktop/PolyConnection/Assets/Resources/Challenge1.txt";
+		string text ;
 
-		TextAsset datteee = Resources.Load<TextAsset> ("Challenge1");
+		TextAsset textAsset = Resources.Load<TextAsset> ("Challenge1");
 
-		Debug.Log (datteee.ToString().LastIndexOf("}"));
-		Debug.Log (datteee.ToString().IndexOf("{"));
+		Debug.Log (textAsset.ToString().LastIndexOf("}"));
+		Debug.Log (textAsset.ToString().IndexOf("{"));
 
-		 abc= datteee.ToString ();
-		 abc = abc .Remove (0, 1);
-		 Debug.Log (abc.Length);
-		abc = abc.Remove (11000, 1);
-		File.WriteAllText(begin, abc);
+		 text= textAsset.ToString ();
+		 text = text .Remove (0, 1);
+		 Debug.Log (text.Length);
+		text = text.Remove (11000, 1);
+		File.WriteAllText(path, text);
 	}
 
 }
