@@ -9,18 +9,18 @@ public class DrawMove : MonoBehaviour
 
 
     private Vector2 moveto;
-    private Vector2 v1 = Vector2.zero;
+    private Vector2 dragStart = Vector2.zero;
 
     public void OnMouseDrag()
     {
         moveto = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        // v1 holds the drag start point; zero means no drag has begun since the last release.
-        if (_button.interactable && v1 == Vector2.zero)
+        // dragStart is zero while no drag has begun since the last release.
+        if (_button.interactable && dragStart == Vector2.zero)
         {
-            v1 = moveto;
+            dragStart = moveto;
         }
         // Once the drag passes 0.5 world units, the release stops counting as a button press.
-        if (Vector2.Distance(v1, moveto) > .5f)
+        if (Vector2.Distance(dragStart, moveto) > .5f)
         {
             _button.interactable = false;
         }
@@ -38,7 +38,7 @@ public class DrawMove : MonoBehaviour
     IEnumerator ActiveButton()
     {
         yield return new WaitForEndOfFrame();
-        v1 = Vector2.zero;
+        dragStart = Vector2.zero;
         _button.interactable = true;
     }
 }
