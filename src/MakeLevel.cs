@@ -766,7 +766,7 @@ public class MakeLevel : MonoBehaviour
 		}
 		else
 		{
-			bool flag = false;
+			bool isComingSoon = false;
 			if (!GameSetting.instance.isClickChanllenger)
 			{
 				if (level <= totalMapPlay)
@@ -796,7 +796,7 @@ public class MakeLevel : MonoBehaviour
 				}
 				else
 				{
-					flag = true;
+					isComingSoon = true;
 				}
 			}
 			else if (list_AttackChallenger.Count >= level)
@@ -805,9 +805,9 @@ public class MakeLevel : MonoBehaviour
 			}
 			else
 			{
-				flag = true;
+				isComingSoon = true;
 			}
-			if (!flag)
+			if (!isComingSoon)
 			{
 				Map.SetActive(true);
 				if (level <= totalMapPlay && !GameSetting.instance.isClickChanllenger)
@@ -815,14 +815,14 @@ public class MakeLevel : MonoBehaviour
 					StartCoroutine(ReActiveGrid());
 				}
 				mLevel.text = "LEVEL " + level;
-				TweenScale component = Map.GetComponent<TweenScale>();
-				component.to = Vector3.one * 0.01f;
-				component.from = Vector3.zero * 0.006f;
-				component.duration = 0.5f;
-				TweenRotation component2 = Map.GetComponent<TweenRotation>();
-				component2.to.z = 0f;
-				component2.from.z = 180f;
-				component2.duration = 0.5f;
+				TweenScale TwS = Map.GetComponent<TweenScale>();
+				TwS.to = Vector3.one * 0.01f;
+				TwS.from = Vector3.zero * 0.006f;
+				TwS.duration = 0.5f;
+				TweenRotation TwR = Map.GetComponent<TweenRotation>();
+				TwR.to.z = 0f;
+				TwR.from.z = 180f;
+				TwR.duration = 0.5f;
 				CanvasMap = Map.GetComponent<Canvas>();
 				flag_makeLevel = false;
 				Tips(level);
