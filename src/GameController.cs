@@ -382,7 +382,7 @@ public class GameController : MonoBehaviour
             // 0.
             while (cg.alpha > 0.001f)
             {
-                cg.alpha = iTween.FloatUpdate(cg.alpha, 0, 3 * 1);
+                cg.alpha = iTween.FloatUpdate(cg.alpha, 0, 3);
                 yield return new WaitForFixedUpdate();
             }
             GameSetting.instance.AutoClickNextLevel(12.5f);

@@ -170,7 +170,7 @@ public class MakeLevel : MonoBehaviour
 
 	private void Awake()
 	{
-		MakeLevel.instance = this;
+		instance = this;
 	}
 
 	private void Start()
@@ -913,7 +913,7 @@ public class MakeLevel : MonoBehaviour
 		}
 		if (isLat)
 		{
-			scriptMap.GcTrll.transform.localScale = new Vector3(scaleValue, 0f - scaleValue, scaleValue);
+			scriptMap.GcTrll.transform.localScale = new Vector3(scaleValue, -scaleValue, scaleValue);
 			foreach (DotController allColor in scriptMap.GcTrll.AllColor)
 			{
 				allColor.gameObject.transform.localScale = new Vector3(1f, -1f, 1f);
