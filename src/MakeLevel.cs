@@ -291,72 +291,72 @@ public class MakeLevel : MonoBehaviour
 		}
 		else
 		{
-			for (int m = 0; m < 8; m++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text3 = str.Substring(index, 1);
-				SinhNut(str, text3, scriptMap.Grid1.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid1.transform, index);
 				index++;
-				if (text3 == "J" || text3 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int n = 0; n < 8; n++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text4 = str.Substring(index, 1);
-				SinhNut(str, text4, scriptMap.Grid2.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid2.transform, index);
 				index++;
-				if (text4 == "J" || text4 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int num = 0; num < 8; num++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text5 = str.Substring(index, 1);
-				SinhNut(str, text5, scriptMap.Grid1.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid1.transform, index);
 				index++;
-				if (text5 == "J" || text5 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int num2 = 0; num2 < 8; num2++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text6 = str.Substring(index, 1);
-				SinhNut(str, text6, scriptMap.Grid2.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid2.transform, index);
 				index++;
-				if (text6 == "J" || text6 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int num3 = 0; num3 < 8; num3++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text7 = str.Substring(index, 1);
-				SinhNut(str, text7, scriptMap.Grid1.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid1.transform, index);
 				index++;
-				if (text7 == "J" || text7 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int num4 = 0; num4 < 8; num4++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text8 = str.Substring(index, 1);
-				SinhNut(str, text8, scriptMap.Grid2.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid2.transform, index);
 				index++;
-				if (text8 == "J" || text8 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
 			}
-			for (int num5 = 0; num5 < 8; num5++)
+			for (int j = 0; j < 8; j++)
 			{
-				string text9 = str.Substring(index, 1);
-				SinhNut(str, text9, scriptMap.Grid1.transform, index);
+				string text = str.Substring(index, 1);
+				SinhNut(str, text, scriptMap.Grid1.transform, index);
 				index++;
-				if (text9 == "J" || text9 == "S")
+				if (text == "J" || text == "S")
 				{
 					index++;
 				}
