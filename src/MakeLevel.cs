@@ -464,100 +464,100 @@ public class MakeLevel : MonoBehaviour
 		{
 			if (str == "w")
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(wDot, Trsf);
-				gameObject.name += index;
-				ObjsDot.Add(gameObject);
+				GameObject dot = UnityEngine.Object.Instantiate(wDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "b")
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(bDot, Trsf);
-				gameObject2.name += index;
-				ObjsDot.Add(gameObject2);
+				GameObject dot = UnityEngine.Object.Instantiate(bDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject2.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "g")
 			{
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(gDot, Trsf);
-				gameObject3.name += index;
-				ObjsDot.Add(gameObject3);
+				GameObject dot = UnityEngine.Object.Instantiate(gDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject3.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "p")
 			{
-				GameObject gameObject4 = UnityEngine.Object.Instantiate(pDot, Trsf);
-				gameObject4.name += index;
-				ObjsDot.Add(gameObject4);
+				GameObject dot = UnityEngine.Object.Instantiate(pDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject4.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "r")
 			{
-				GameObject gameObject5 = UnityEngine.Object.Instantiate(rDot, Trsf);
-				gameObject5.name += index;
-				ObjsDot.Add(gameObject5);
+				GameObject dot = UnityEngine.Object.Instantiate(rDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject5.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "y")
 			{
-				GameObject gameObject6 = UnityEngine.Object.Instantiate(yDot, Trsf);
-				gameObject6.name += index;
-				ObjsDot.Add(gameObject6);
+				GameObject dot = UnityEngine.Object.Instantiate(yDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject6.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "o")
 			{
-				GameObject gameObject7 = UnityEngine.Object.Instantiate(oDot, Trsf);
-				gameObject7.name += index;
-				ObjsDot.Add(gameObject7);
+				GameObject dot = UnityEngine.Object.Instantiate(oDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject7.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "A")
 			{
-				GameObject gameObject8 = UnityEngine.Object.Instantiate(AgainDot, Trsf);
-				gameObject8.name += index;
-				ObjsDot.Add(gameObject8);
+				GameObject dot = UnityEngine.Object.Instantiate(AgainDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				scriptMap.GcTrll.DotCount += 2;
-				scriptMap.GcTrll.btnList.Add(gameObject8.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "S")
 			{
-				GameObject gameObject9 = UnityEngine.Object.Instantiate(_SlideDot, Trsf);
-				gameObject9.name += index;
-				ObjsDot.Add(gameObject9);
+				GameObject dot = UnityEngine.Object.Instantiate(_SlideDot, Trsf);
+				dot.name += index;
+				ObjsDot.Add(dot);
 				str = str0.Substring(index + 1, 1);
-				SlideDot component = gameObject9.GetComponent<SlideDot>();
-				ScriptsSlideDot.Add(component);
+				SlideDot slideDot = dot.GetComponent<SlideDot>();
+				ScriptsSlideDot.Add(slideDot);
 				if (isCheo)
 				{
-					component.rotationValue = int.Parse(str) * 60;
+					slideDot.rotationValue = int.Parse(str) * 60;
 				}
 				else
 				{
-					component.rotationValue = int.Parse(str) * 90;
+					slideDot.rotationValue = int.Parse(str) * 90;
 				}
-				component.valueOfBitMap = ObjsDot.Count - 1;
-				component.FixRotation();
+				slideDot.valueOfBitMap = ObjsDot.Count - 1;
+				slideDot.FixRotation();
 				scriptMap.GcTrll.DotCount++;
-				scriptMap.GcTrll.btnList.Add(gameObject9.GetComponent<Button>());
+				scriptMap.GcTrll.btnList.Add(dot.GetComponent<Button>());
 			}
 			else if (str == "M")
 			{
-				GameObject gameObject10 = UnityEngine.Object.Instantiate(_MixDot, Trsf);
-				MixDot component2 = gameObject10.GetComponent<MixDot>();
-				component2.ObjColor_DotCtrll.GCtrll = scriptMap.GcTrll;
-				component2.ObjButton.name += index;
-				ObjsDot.Add(component2.ObjButton);
+				GameObject mix = UnityEngine.Object.Instantiate(_MixDot, Trsf);
+				MixDot mixDot = mix.GetComponent<MixDot>();
+				mixDot.ObjColor_DotCtrll.GCtrll = scriptMap.GcTrll;
+				mixDot.ObjButton.name += index;
+				ObjsDot.Add(mixDot.ObjButton);
 				scriptMap.GcTrll.DotCount += 2;
-				scriptMap.GcTrll.btnList.Add(component2.ObjButton.GetComponent<Button>());
-				scriptMap.GcTrll.AllColor.Add(component2.ObjColor_DotCtrll);
-				ObjsColor.Add(gameObject10);
+				scriptMap.GcTrll.btnList.Add(mixDot.ObjButton.GetComponent<Button>());
+				scriptMap.GcTrll.AllColor.Add(mixDot.ObjColor_DotCtrll);
+				ObjsColor.Add(mix);
 			}
 			else if (str == "J")
 			{
@@ -566,20 +566,20 @@ public class MakeLevel : MonoBehaviour
 				{
 					if (_Jump1 == null)
 					{
-						GameObject gameObject11 = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
-						gameObject11.name += index;
-						JumpDot component3 = gameObject11.GetComponent<JumpDot>();
-						_Jump1 = component3.Jump1;
-						ObjsDot.Add(component3.ObjBtnJump1);
-						component3.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-						component3.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						GameObject jump = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
+						jump.name += index;
+						JumpDot jumpDot = jump.GetComponent<JumpDot>();
+						_Jump1 = jumpDot.Jump1;
+						ObjsDot.Add(jumpDot.ObjBtnJump1);
+						jumpDot.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						jumpDot.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
 						scriptMap.GcTrll.DotCount += 2;
-						scriptMap.GcTrll.btnList.Add(component3.ObjBtnJump1.GetComponent<Button>());
-						scriptMap.GcTrll.btnList.Add(component3.ObjBtnJump2.GetComponent<Button>());
-						scriptMap.GcTrll.AllColor.Add(component3.ObjJump1.GetComponent<DotController>());
-						scriptMap.GcTrll.AllColor.Add(component3.ObjJump2.GetComponent<DotController>());
-						ObjsColor.Add(component3.Jump1);
-						ObjsColor.Add(gameObject11);
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump1.GetComponent<Button>());
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump2.GetComponent<Button>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump1.GetComponent<DotController>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump2.GetComponent<DotController>());
+						ObjsColor.Add(jumpDot.Jump1);
+						ObjsColor.Add(jump);
 					}
 					else
 					{
@@ -592,20 +592,20 @@ public class MakeLevel : MonoBehaviour
 				{
 					if (_Jump2 == null)
 					{
-						GameObject gameObject12 = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
-						gameObject12.name += index;
-						JumpDot component4 = gameObject12.GetComponent<JumpDot>();
-						_Jump2 = component4.Jump1;
-						ObjsDot.Add(component4.ObjBtnJump1);
-						component4.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-						component4.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						GameObject jump = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
+						jump.name += index;
+						JumpDot jumpDot = jump.GetComponent<JumpDot>();
+						_Jump2 = jumpDot.Jump1;
+						ObjsDot.Add(jumpDot.ObjBtnJump1);
+						jumpDot.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						jumpDot.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
 						scriptMap.GcTrll.DotCount += 2;
-						scriptMap.GcTrll.btnList.Add(component4.ObjBtnJump1.GetComponent<Button>());
-						scriptMap.GcTrll.btnList.Add(component4.ObjBtnJump2.GetComponent<Button>());
-						scriptMap.GcTrll.AllColor.Add(component4.ObjJump1.GetComponent<DotController>());
-						scriptMap.GcTrll.AllColor.Add(component4.ObjJump2.GetComponent<DotController>());
-						ObjsColor.Add(component4.Jump1);
-						ObjsColor.Add(gameObject12);
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump1.GetComponent<Button>());
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump2.GetComponent<Button>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump1.GetComponent<DotController>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump2.GetComponent<DotController>());
+						ObjsColor.Add(jumpDot.Jump1);
+						ObjsColor.Add(jump);
 					}
 					else
 					{
@@ -618,20 +618,20 @@ public class MakeLevel : MonoBehaviour
 				{
 					if (_Jump3 == null)
 					{
-						GameObject gameObject13 = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
-						gameObject13.name += index;
-						JumpDot component5 = gameObject13.GetComponent<JumpDot>();
-						_Jump3 = component5.Jump1;
-						ObjsDot.Add(component5.ObjBtnJump1);
-						component5.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-						component5.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						GameObject jump = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
+						jump.name += index;
+						JumpDot jumpDot = jump.GetComponent<JumpDot>();
+						_Jump3 = jumpDot.Jump1;
+						ObjsDot.Add(jumpDot.ObjBtnJump1);
+						jumpDot.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						jumpDot.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
 						scriptMap.GcTrll.DotCount += 2;
-						scriptMap.GcTrll.btnList.Add(component5.ObjBtnJump1.GetComponent<Button>());
-						scriptMap.GcTrll.btnList.Add(component5.ObjBtnJump2.GetComponent<Button>());
-						scriptMap.GcTrll.AllColor.Add(component5.ObjJump1.GetComponent<DotController>());
-						scriptMap.GcTrll.AllColor.Add(component5.ObjJump2.GetComponent<DotController>());
-						ObjsColor.Add(component5.Jump1);
-						ObjsColor.Add(gameObject13);
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump1.GetComponent<Button>());
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump2.GetComponent<Button>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump1.GetComponent<DotController>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump2.GetComponent<DotController>());
+						ObjsColor.Add(jumpDot.Jump1);
+						ObjsColor.Add(jump);
 					}
 					else
 					{
@@ -644,20 +644,20 @@ public class MakeLevel : MonoBehaviour
 				{
 					if (_Jump4 == null)
 					{
-						GameObject gameObject14 = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
-						gameObject14.name += index;
-						JumpDot component6 = gameObject14.GetComponent<JumpDot>();
-						_Jump4 = component6.Jump1;
-						ObjsDot.Add(component6.ObjBtnJump1);
-						component6.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-						component6.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						GameObject jump = UnityEngine.Object.Instantiate(_JumpDot, Trsf);
+						jump.name += index;
+						JumpDot jumpDot = jump.GetComponent<JumpDot>();
+						_Jump4 = jumpDot.Jump1;
+						ObjsDot.Add(jumpDot.ObjBtnJump1);
+						jumpDot.ObjJump1.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+						jumpDot.ObjJump2.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
 						scriptMap.GcTrll.DotCount += 2;
-						scriptMap.GcTrll.btnList.Add(component6.ObjBtnJump1.GetComponent<Button>());
-						scriptMap.GcTrll.btnList.Add(component6.ObjBtnJump2.GetComponent<Button>());
-						scriptMap.GcTrll.AllColor.Add(component6.ObjJump1.GetComponent<DotController>());
-						scriptMap.GcTrll.AllColor.Add(component6.ObjJump2.GetComponent<DotController>());
-						ObjsColor.Add(component6.Jump1);
-						ObjsColor.Add(gameObject14);
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump1.GetComponent<Button>());
+						scriptMap.GcTrll.btnList.Add(jumpDot.ObjBtnJump2.GetComponent<Button>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump1.GetComponent<DotController>());
+						scriptMap.GcTrll.AllColor.Add(jumpDot.ObjJump2.GetComponent<DotController>());
+						ObjsColor.Add(jumpDot.Jump1);
+						ObjsColor.Add(jump);
 					}
 					else
 					{
@@ -694,63 +694,63 @@ public class MakeLevel : MonoBehaviour
 				{
 					text = "Orange ";
 				}
-				GameObject gameObject15 = UnityEngine.Object.Instantiate(ObjColor, Trsf);
-				GameObject gameObject16 = gameObject15.GetComponentInChildren(typeof(LineRenderer)).gameObject;
-				GameObject gameObject17 = gameObject15.GetComponentInChildren(typeof(Button)).gameObject;
-				ObjsDot.Add(gameObject17);
-				gameObject16.name = text;
-				gameObject16.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-				gameObject17.name += index;
-				scriptMap.GcTrll.btnList.Add(gameObject17.GetComponent<Button>());
-				scriptMap.GcTrll.AllColor.Add(gameObject16.GetComponent<DotController>());
-				ObjsColor.Add(gameObject16);
+				GameObject colorDot = UnityEngine.Object.Instantiate(ObjColor, Trsf);
+				GameObject line = colorDot.GetComponentInChildren(typeof(LineRenderer)).gameObject;
+				GameObject button = colorDot.GetComponentInChildren(typeof(Button)).gameObject;
+				ObjsDot.Add(button);
+				line.name = text;
+				line.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+				button.name += index;
+				scriptMap.GcTrll.btnList.Add(button.GetComponent<Button>());
+				scriptMap.GcTrll.AllColor.Add(line.GetComponent<DotController>());
+				ObjsColor.Add(line);
 			}
 			else if (str == "D" || str == "X" || str == "V" || str == "L")
 			{
-				string text2 = "Red ";
+				string text = "Red ";
 				if (str == "L")
 				{
-					text2 = "Blue ";
+					text = "Blue ";
 				}
 				else if (str == "X")
 				{
-					text2 = "Green ";
+					text = "Green ";
 				}
 				else if (str == "D")
 				{
-					text2 = "Red ";
+					text = "Red ";
 				}
 				else if (str == "V")
 				{
-					text2 = "Yellow ";
+					text = "Yellow ";
 				}
-				GameObject gameObject18 = UnityEngine.Object.Instantiate(ObjColorAgain, Trsf);
-				GameObject gameObject19 = gameObject18.GetComponentInChildren(typeof(LineRenderer)).gameObject;
-				GameObject gameObject20 = gameObject18.GetComponentInChildren(typeof(Button)).gameObject;
-				FixColor component7 = gameObject20.GetComponent<FixColor>();
-				ObjsDot.Add(gameObject20);
-				gameObject19.name = text2;
-				gameObject19.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
-				gameObject20.name += index;
-				scriptMap.GcTrll.btnList.Add(gameObject20.GetComponent<Button>());
-				scriptMap.GcTrll.AllColor.Add(gameObject19.GetComponent<DotController>());
-				ObjsColor.Add(gameObject19);
+				GameObject colorDot = UnityEngine.Object.Instantiate(ObjColorAgain, Trsf);
+				GameObject line = colorDot.GetComponentInChildren(typeof(LineRenderer)).gameObject;
+				GameObject button = colorDot.GetComponentInChildren(typeof(Button)).gameObject;
+				FixColor fixColor = button.GetComponent<FixColor>();
+				ObjsDot.Add(button);
+				line.name = text;
+				line.GetComponent<DotController>().GCtrll = scriptMap.GcTrll;
+				button.name += index;
+				scriptMap.GcTrll.btnList.Add(button.GetComponent<Button>());
+				scriptMap.GcTrll.AllColor.Add(line.GetComponent<DotController>());
+				ObjsColor.Add(line);
 				scriptMap.GcTrll.DotCount++;
 				if (str == "L")
 				{
-					component7.Color2.color = (Color)gameObject19.GetComponent<DotController>().Blue;
+					fixColor.Color2.color = line.GetComponent<DotController>().Blue;
 				}
 				else if (str == "X")
 				{
-					component7.Color2.color = (Color)gameObject19.GetComponent<DotController>().Green;
+					fixColor.Color2.color = line.GetComponent<DotController>().Green;
 				}
 				else if (str == "D")
 				{
-					component7.Color2.color = (Color)gameObject19.GetComponent<DotController>().Red;
+					fixColor.Color2.color = line.GetComponent<DotController>().Red;
 				}
 				else if (str == "V")
 				{
-					component7.Color2.color = (Color)gameObject19.GetComponent<DotController>().Yellow;
+					fixColor.Color2.color = line.GetComponent<DotController>().Yellow;
 				}
 			}
 		}
