@@ -367,16 +367,16 @@ public class MakeLevel : MonoBehaviour
 
 	private void SinhHints(string str)
 	{
-		int num = 0;
+		int dash = 0;
 		List<string> list = new List<string>();
-		while (num != -1)
+		while (dash != -1)
 		{
-			num = str.IndexOf("-");
-			if (num != -1)
+			dash = str.IndexOf("-");
+			if (dash != -1)
 			{
-				string text = str.Substring(0, num);
-				str = str.Replace(text + "-", string.Empty);
-				list.Add(text);
+				string hint = str.Substring(0, dash);
+				str = str.Replace(hint + "-", string.Empty);
+				list.Add(hint);
 			}
 			else
 			{
@@ -390,43 +390,43 @@ public class MakeLevel : MonoBehaviour
 		for (int j = 0; j < list.Count; j++)
 		{
 			SetPosHint component = ObjsHint[j].GetComponent<SetPosHint>();
-			string text2 = list[j].Substring(0, 1);
-			if (text2 == "R")
+			string text = list[j].Substring(0, 1);
+			if (text == "R")
 			{
 				ObjsHint[j].name = "Red Hint";
 				component.SetColor(new Color32(251, 68, 68, byte.MaxValue));
 			}
-			else if (text2 == "G")
+			else if (text == "G")
 			{
 				ObjsHint[j].name = "Green Hint";
 				component.SetColor(new Color32(45, 235, 30, byte.MaxValue));
 			}
-			else if (text2 == "B")
+			else if (text == "B")
 			{
 				ObjsHint[j].name = "Blue Hint";
 				component.SetColor(new Color32(25, byte.MaxValue, 252, byte.MaxValue));
 			}
-			else if (text2 == "O")
+			else if (text == "O")
 			{
 				ObjsHint[j].name = "Orange Hint";
 				component.SetColor(new Color32(254, 124, 53, byte.MaxValue));
 			}
-			else if (text2 == "P")
+			else if (text == "P")
 			{
 				ObjsHint[j].name = "Pink Hint";
 				component.SetColor(new Color32(byte.MaxValue, 47, 213, byte.MaxValue));
 			}
-			else if (text2 == "Y")
+			else if (text == "Y")
 			{
 				ObjsHint[j].name = "Yellow Hint";
 				component.SetColor(new Color32(252, 228, 69, byte.MaxValue));
 			}
-			text2 = list[j].Substring(1);
+			text = list[j].Substring(1);
 			for (int k = 0; k < list[j].Length / 2; k++)
 			{
-				string index = text2.Substring(0, 2);
-				text2 = text2.Remove(0, 2);
-				component.PosHint.Add(ObjsDot[int.Parse(index)].GetComponent<RectTransform>());
+				string cell = text.Substring(0, 2);
+				text = text.Remove(0, 2);
+				component.PosHint.Add(ObjsDot[int.Parse(cell)].GetComponent<RectTransform>());
 			}
 		}
 		for (int l = 0; l < list.Count - 1; l++)
@@ -848,18 +848,18 @@ public class MakeLevel : MonoBehaviour
 		{
 			foreach (SlideDot scriptsSlideDot in ScriptsSlideDot)
 			{
-				bool flag = (scriptsSlideDot.valueOfBitMap / 8) % 2 == 0;
+				bool evenRow = (scriptsSlideDot.valueOfBitMap / 8) % 2 == 0;
 				if (scriptsSlideDot.rotationValue == 0)
 				{
 					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap + 1];
 				}
 				else if (scriptsSlideDot.rotationValue == 60)
 				{
-					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap - (flag ? 8 : 7)];
+					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap - (evenRow ? 8 : 7)];
 				}
 				else if (scriptsSlideDot.rotationValue == 120)
 				{
-					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap - (flag ? 9 : 8)];
+					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap - (evenRow ? 9 : 8)];
 				}
 				else if (scriptsSlideDot.rotationValue == 180)
 				{
@@ -867,11 +867,11 @@ public class MakeLevel : MonoBehaviour
 				}
 				else if (scriptsSlideDot.rotationValue == 240)
 				{
-					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap + (flag ? 7 : 8)];
+					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap + (evenRow ? 7 : 8)];
 				}
 				else if (scriptsSlideDot.rotationValue == 300)
 				{
-					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap + (flag ? 8 : 9)];
+					scriptsSlideDot.SlideTo = ObjsDot[scriptsSlideDot.valueOfBitMap + (evenRow ? 8 : 9)];
 				}
 			}
 			return;
@@ -930,20 +930,20 @@ public class MakeLevel : MonoBehaviour
 		{
 			objsColor.transform.SetParent(scriptMap.GcTrll.transform);
 		}
-		foreach (GameObject objsColor2 in ObjsColor)
+		foreach (GameObject objsColor in ObjsColor)
 		{
-			if (objsColor2.name.IndexOf("Mix") != -1)
+			if (objsColor.name.IndexOf("Mix") != -1)
 			{
-				objsColor2.transform.SetParent(scriptMap.Grid1.transform);
-				objsColor2.transform.SetParent(scriptMap.GcTrll.transform);
+				objsColor.transform.SetParent(scriptMap.Grid1.transform);
+				objsColor.transform.SetParent(scriptMap.GcTrll.transform);
 			}
 		}
-		foreach (GameObject objsColor3 in ObjsColor)
+		foreach (GameObject objsColor in ObjsColor)
 		{
-			if (objsColor3.name.IndexOf("Jump") != -1)
+			if (objsColor.name.IndexOf("Jump") != -1)
 			{
-				objsColor3.transform.SetParent(scriptMap.Grid1.transform);
-				objsColor3.transform.SetParent(scriptMap.GcTrll.transform);
+				objsColor.transform.SetParent(scriptMap.Grid1.transform);
+				objsColor.transform.SetParent(scriptMap.GcTrll.transform);
 			}
 		}
 		foreach (GameObject objsDot in ObjsDot)
